@@ -41,7 +41,7 @@ public class CurrentRoundScoreView : MonoBehaviour {
     private void Update() {
         if (_enlarge > 0) {
             _enlarge -= Time.deltaTime * 80;
-            PointsText.fontSize = _orignalFontSize + (int)_enlarge;
+            PointsText.fontSize = _orignalFontSize + (int)System.Math.Max(_enlarge, 0);
         }
     }
 }
