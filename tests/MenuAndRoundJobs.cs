@@ -110,7 +110,11 @@ public class MenuAndRoundJobs
         Assert.Equal(0, PlayerStatsPrefs.RoundsPlayed);
         _host.Do("wait 0.3");
         Assert.Equal(1, PlayerStatsPrefs.RoundsPlayed);
-        Assert.Equal("35 $", _host.Get<TopBarInfo>().PlayerMoney.text);
+        var money = _host.Get<TopBarInfo>().PlayerMoney;
+        Assert.Equal("35 $", money.text);
+        Assert.True(money.fontSize > 14);
+        _host.Do("wait 1");
+        Assert.Equal(14, money.fontSize);
     }
 
     [Fact]
