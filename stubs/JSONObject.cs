@@ -18,22 +18,11 @@ public class JSONObject
     }
 
     /// <summary>
-    /// The fields of an object, the items of an array, else none.
+    /// The fields of an object; anything else has none.
     /// </summary>
     public int Count
     {
-        get
-        {
-            switch (_element.ValueKind)
-            {
-                case JsonValueKind.Object:
-                    return _element.EnumerateObject().Count();
-                case JsonValueKind.Array:
-                    return _element.GetArrayLength();
-                default:
-                    return 0;
-            }
-        }
+        get { return _element.ValueKind == JsonValueKind.Object ? _element.EnumerateObject().Count() : 0; }
     }
 
     public double n
