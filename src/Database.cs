@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Web;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -31,13 +32,12 @@ public class Database : MonoBehaviour
     {
         var jsonStringBuilder = new StringBuilder();
         jsonStringBuilder.Append("{\"Nick\":\"");
-        // Nick and GameName are inserted as raw text, so a quote or backslash in them changes the
-        // JSON structure.
-        jsonStringBuilder.Append(record.Nick);
+        // Nick and GameName are escaped as JSON strings, so a quote or backslash in them stays text.
+        jsonStringBuilder.Append(HttpUtility.JavaScriptStringEncode(record.Nick));
         jsonStringBuilder.Append("\",\"Score\":");
         jsonStringBuilder.Append(record.Score);
         jsonStringBuilder.Append(",\"GameName\":\"");
-        jsonStringBuilder.Append(GameName);
+        jsonStringBuilder.Append(HttpUtility.JavaScriptStringEncode(GameName));
         jsonStringBuilder.Append("\"}");
 
         var input = jsonStringBuilder.ToString();
@@ -68,6 +68,7 @@ public class Database : MonoBehaviour
         yield return new WaitForSeconds(3f);
 
         var jsonString = www.text;
+        www.Dispose();
 
         var jo = new JSONObject(jsonString);
 

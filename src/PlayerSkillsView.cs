@@ -132,6 +132,9 @@ public class PlayerSkillsView : MonoBehaviour
         {
             topBarInfo.ChangeWindowLock = true;
 
+            NextLevelProgress += 2;
+            // An odd amount ends one step below zero, giving at most one extra point of progress.
+            _valueToAddToExperiencePoints -= 2;
             if (NextLevelProgress >= 100)
             {
                 topBarInfo.IncreaseAndAnimateLevelLabels();
@@ -139,10 +142,6 @@ public class PlayerSkillsView : MonoBehaviour
                 NextLevelProgress = 0;
 
             }
-            // Progress is added after the wrap, so a level-up frame starts the new level at 2.
-            NextLevelProgress += 2;
-            // An odd amount ends one step below zero, giving at most one extra point of progress.
-            _valueToAddToExperiencePoints -= 2;
             UpdateProgressBar(NextLevelProgressBar, NextLevelProgress);
 
         }else if (_startedAdding)

@@ -155,8 +155,9 @@ public class TopBarInfo : MonoBehaviour
         if (CanNameBeChandegd)
         {
             MenuTabsController.HideTabs();
-            // The handler removes itself after the first name is chosen, so each open subscribes
-            // exactly once per chosen name.
+            // The handler is removed before it is added and removes itself after the first name is
+            // chosen, so it runs once per chosen name however often the window is opened.
+            ChooseNameWindowController.OnNameChosen -= ChooseNameWindowController_OnNameChosen;
             ChooseNameWindowController.OnNameChosen += ChooseNameWindowController_OnNameChosen;
             PlayerProfileWindowController.ShowWindow();
         }

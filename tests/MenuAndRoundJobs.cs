@@ -129,6 +129,13 @@ public class MenuAndRoundJobs
         Assert.Equal((3, "3 p"), (PlayerSkillsPrefs.SkillPoints, skills.SkillPointsText.text));
         Assert.Equal(("1", "1"), (topBar.PlayerLevel.text, topBar.PlayerLevelInStats.text));
         Assert.Equal(39, skills.NextLevelProgressBar.rectTransform.sizeDelta.x);
+
+        PlayerSkillsPrefs.ExperiencePoints = 38;
+        PlayRound("kill Pistol");
+        _host.Do("wait 1");
+        skills = _host.Get<PlayerSkillsView>();
+        topBar = _host.Get<TopBarInfo>();
+        Assert.Equal((6, "1", 0f), (PlayerSkillsPrefs.SkillPoints, topBar.PlayerLevel.text, skills.NextLevelProgressBar.rectTransform.sizeDelta.x));
     }
 
     [Fact]

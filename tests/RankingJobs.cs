@@ -83,5 +83,8 @@ public class RankingJobs : IDisposable
         SaveScore("Hal", 80);
         Assert.All(RankingLists(), rows => Assert.Equal(new[] { "1. Bob 90", "2. Hal 80", "3. Cid 70", "", "", "" }, rows));
         Assert.Equal(("2", "ND", topBar.RankingUpArrow), (topBar.PlayerRank.text, topBar.TH_postfix.text, topBar.RankingArrow.sprite));
+
+        SaveScore("Ida \"Q\\", 95);
+        Assert.All(RankingLists(), rows => Assert.Equal("1. Ida \"Q\\ 95", rows[0]));
     }
 }

@@ -1,24 +1,26 @@
 // Stand-in for Unity's WWW: a real HTTP POST of the body with the given headers; text is the body
 // of the response.
+using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW
+    public class WWW : IDisposable
     {
         private static readonly HttpClient Client = new HttpClient();
+        private readonly HttpRequestMessage _request;
         private readonly Task<string> _response;
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            var request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new ByteArrayContent(postData) };
+            _request = new HttpRequestMessage(HttpMethod.Post, url) { Content = new ByteArrayContent(postData) };
             foreach (var header in headers)
             {
-                request.Content.Headers.TryAddWithoutValidation(header.Key, header.Value);
+                _request.Content.Headers.TryAddWithoutValidation(header.Key, header.Value);
             }
-            _response = Send(request);
+            _response = Send(_request);
         }
 
         public string text
@@ -33,6 +35,11 @@ namespace UnityEngine
         internal void WaitForResponse()
         {
             _response.Wait();
+        }
+
+        public void Dispose()
+        {
+            _request.Dispose();
         }
 
         private static async Task<string> Send(HttpRequestMessage request)
