@@ -1,5 +1,4 @@
 using Assets.Scripts;
-using Assets.Scripts;
 using JetBrains.Annotations;
 using System;
 using System.Collections;
@@ -40,8 +39,7 @@ public class Database : MonoBehaviour
         jsonStringBuilder.Append(HttpUtility.JavaScriptStringEncode(GameName));
         jsonStringBuilder.Append("\"}");
 
-        var input = jsonStringBuilder.ToString();
-        return input;
+        return jsonStringBuilder.ToString();
     }
 
     private WWW BuildWWWRequest(string jsonInput)
@@ -52,8 +50,7 @@ public class Database : MonoBehaviour
         // The body is sent as UTF-8 bytes with a JSON content type; supplying a body makes the
         // request a POST.
         var body = Encoding.UTF8.GetBytes(jsonInput);
-        var www = new WWW(DailyScoresApiUrl, body, postHeaders);
-        return www;
+        return new WWW(DailyScoresApiUrl, body, postHeaders);
     }
 
     private IEnumerator SaveAndDowload(ScoreRecord record)
@@ -69,8 +66,6 @@ public class Database : MonoBehaviour
 
         var jsonString = www.text;
         www.Dispose();
-
-        var jo = new JSONObject(jsonString);
 
         var scoreInfo = JsonToScoreInfo(jsonString);
         var scoreList = BuildScoreList(scoreInfo);
@@ -90,27 +85,12 @@ public class Database : MonoBehaviour
         ScoresInfo scoreInfo = new ScoresInfo();
 
         var jo = new JSONObject(json);
-        var firstRecord = jo.GetField("FirstRecord");
-        var secondRecord = jo.GetField("SecondRecord");
-        var thirdRecord = jo.GetField("ThirdRecord");
-        var beforeRecord = jo.GetField("BeforeRecord");
-        var currentRecord = jo.GetField("CurrentRecord");
-        var afterRecord = jo.GetField("AfterRecord");
-
-        var first = GetScoreRecordFromJson(firstRecord);
-        var second = GetScoreRecordFromJson(secondRecord);
-        var third = GetScoreRecordFromJson(thirdRecord);
-        var before = GetScoreRecordFromJson(beforeRecord);
-        var current = GetScoreRecordFromJson(currentRecord);
-        var after = GetScoreRecordFromJson(afterRecord);
-
-
-        scoreInfo.FirstRecord = first;
-        scoreInfo.SecondRecord = second;
-        scoreInfo.ThirdRecord = third;
-        scoreInfo.BeforeRecord = before;
-        scoreInfo.CurrentRecord = current;
-        scoreInfo.AfterRecord = after;
+        scoreInfo.FirstRecord = GetScoreRecordFromJson(jo.GetField("FirstRecord"));
+        scoreInfo.SecondRecord = GetScoreRecordFromJson(jo.GetField("SecondRecord"));
+        scoreInfo.ThirdRecord = GetScoreRecordFromJson(jo.GetField("ThirdRecord"));
+        scoreInfo.BeforeRecord = GetScoreRecordFromJson(jo.GetField("BeforeRecord"));
+        scoreInfo.CurrentRecord = GetScoreRecordFromJson(jo.GetField("CurrentRecord"));
+        scoreInfo.AfterRecord = GetScoreRecordFromJson(jo.GetField("AfterRecord"));
 
         return scoreInfo;
     }
@@ -150,8 +130,7 @@ public class Database : MonoBehaviour
         var grouppedNoDuplicates = scoreList.GroupBy(record => record.Id).Select(grp => grp.First());
         // The final order depends only on Ranking, not on the order the slots were added.
         var sortedByRanking = grouppedNoDuplicates.OrderBy(record => record.Ranking);
-        var sortedNoDuplicatesList = sortedByRanking.ToList();
-        return sortedNoDuplicatesList;
+        return sortedByRanking.ToList();
     }
 
     /// <summary>
