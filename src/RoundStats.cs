@@ -70,9 +70,9 @@ public class RoundStats : MonoBehaviour
 
         // Experience shown per source is 8 per kill, 2 per headshot and 4 per melee kill, always
         // taken from the saved round values.
-        ZombieKilledExp.text = (PlayerStatsPrefs.ZombiesKilledInRound * 8) + " xp";
-        HeadShotsExp.text = (PlayerStatsPrefs.HeadshotsScoredInRound * 2) + " xp";
-        MelleKillsExp.text = (PlayerStatsPrefs.MelleKillsInRound * 4) + " xp";
+        ZombieKilledExp.text = (PlayerStatsPrefs.ZombiesKilledInRound * PlayerStatsPrefs.ZombieKilledExpMultiplier) + " xp";
+        HeadShotsExp.text = (PlayerStatsPrefs.HeadshotsScoredInRound * PlayerStatsPrefs.HeadShotsExpMultiplier) + " xp";
+        MelleKillsExp.text = (PlayerStatsPrefs.MelleKillsInRound * PlayerStatsPrefs.MelleKillsExpMultiplier) + " xp";
         QuestsExpText.text = QuestsExp + " xp";
 
         var exp = PlayerStatsPrefs.CalculateLastRoundExpiriencePoints();
