@@ -35,7 +35,7 @@ public class PlayerSkillsView : MonoBehaviour
 
     private Color _tempColor;
 
-    private int _valueToAddToExperiencePoints;
+    private int _valueToAddToNextLevelProgress;
 
     public TopBarInfo topBarInfo;
 
@@ -128,13 +128,13 @@ public class PlayerSkillsView : MonoBehaviour
     /// </summary>
     void Update()
     {
-        if (_startedAdding && _valueToAddToExperiencePoints > 0)
+        if (_startedAdding && _valueToAddToNextLevelProgress > 0)
         {
             topBarInfo.ChangeWindowLock = true;
 
             NextLevelProgress += 2;
             // An odd amount ends one step below zero, giving at most one extra point of progress.
-            _valueToAddToExperiencePoints -= 2;
+            _valueToAddToNextLevelProgress -= 2;
             if (NextLevelProgress >= 100)
             {
                 topBarInfo.IncreaseAndAnimateLevelLabels();
@@ -199,7 +199,7 @@ public class PlayerSkillsView : MonoBehaviour
         yield return new WaitForSeconds(0.4f);
 
         // Level rises as a fraction, so 0.37 levels turns into 37 bar points to animate.
-        _valueToAddToExperiencePoints = (int)(GetLevelProgresGainedInLastRound(ExpirienceGainedDuringLastRound) * 100);
+        _valueToAddToNextLevelProgress = (int)(GetLevelProgresGainedInLastRound(ExpirienceGainedDuringLastRound) * 100);
         Debug.Log("stad");
 
         // The gain is measured before experience is saved; doing it after would measure from the
@@ -227,8 +227,7 @@ public class PlayerSkillsView : MonoBehaviour
 
     private float GetLevelProgresGainedInLastRound(int exp)
     {
-        var level = GetLevelFromExperience(Assets.Scripts.PlayerSkillsPrefs.ExperiencePoints + exp) - GetLevelFromExperience(Assets.Scripts.PlayerSkillsPrefs.ExperiencePoints);
-        return level;
+        return GetLevelFromExperience(Assets.Scripts.PlayerSkillsPrefs.ExperiencePoints + exp) - GetLevelFromExperience(Assets.Scripts.PlayerSkillsPrefs.ExperiencePoints);
     }
 
     /// <summary>
