@@ -7,14 +7,14 @@ using Assets.Scripts;
 using Xunit;
 
 /// <summary>
-/// The jobs of shared/JOBS.md 13 and 14, with the score server stand-in on a free loopback port.
+/// Saved scores and the ranking lists, with the score server stand-in on a free loopback port.
 /// </summary>
-public class RankingJobs : IDisposable
+public class RankingTests : IDisposable
 {
     private readonly ScoreServer _server = new ScoreServer(FreePort());
     private readonly Host _host;
 
-    public RankingJobs()
+    public RankingTests()
     {
         _host = new Host(TextWriter.Null, _server.Url);
     }

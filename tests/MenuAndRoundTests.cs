@@ -11,9 +11,9 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of shared/JOBS.md 1-12, each run from the start with typed actions.
+/// The round and the menu, each run from the start with typed actions.
 /// </summary>
-public class MenuAndRoundJobs
+public class MenuAndRoundTests
 {
     private readonly Host _host = new Host(TextWriter.Null, null);
 
